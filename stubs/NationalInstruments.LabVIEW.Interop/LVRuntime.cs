@@ -31,9 +31,13 @@ namespace NationalInstruments.LabVIEW.Interop
             string[] names = ((LVRuntime)GCHandle.FromIntPtr(client).Target).entryPointNames;
             return entryPoint >= 0 && entryPoint < names.Length && names[entryPoint] == "ViPraAna.vi";
         }
+        private static GCHandle DataSpaceHandle(IntPtr dsPtr)
+        {
+            return GCHandle.FromIntPtr(Marshal.PtrToStructure<EntryPointDSRec>(dsPtr).DataSpace);
+        }
         internal static Dictionary<int, object> DataSpace(IntPtr dsPtr)
         {
-            return (Dictionary<int, object>)GCHandle.FromIntPtr(Marshal.PtrToStructure<EntryPointDSRec>(dsPtr).DataSpace).Target;
+            return (Dictionary<int, object>)DataSpaceHandle(dsPtr).Target;
         }
         public static int ReserveEntryPointDataSpaceFunc(int entryPoint, IntPtr client, IntPtr dsPtr)
         {
@@ -60,7 +64,7 @@ namespace NationalInstruments.LabVIEW.Interop
         }
         public static int ReleaseEntryPointDataSpaceFunc(int entryPoint, IntPtr client, IntPtr dsPtr)
         {
-            GCHandle.FromIntPtr(Marshal.PtrToStructure<EntryPointDSRec>(dsPtr).DataSpace).Free();
+            DataSpaceHandle(dsPtr).Free();
             Marshal.StructureToPtr(new EntryPointDSRec(), dsPtr, false);
             return 0;
         }
