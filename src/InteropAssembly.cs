@@ -51,7 +51,10 @@ namespace InteropAssembly
             // The data space must be reserved before any parameter is marshalled into dsPtr.
             err = NationalInstruments.LabVIEW.Interop.LVRuntime.ReserveEntryPointDataSpaceFunc(0, LvClient.LVClient, dsPtr); // Specify the Entry Point to which the data space needs to be allocated. Here 0 indicates the 0th index(which is ViPraAna.vi) in the entrypoints array.
             if (err != 0) // In case the runtime does not have required files to execute, this API throws an exception. Generally pertaining to the internal state of the runtime.
+            {
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(dsPtr); // No data space was reserved; free its pointer before throwing.
                 LvClient.LVRuntimeInst.throwMissingDependencyException();
+            }
             string vReturn; //Return variable for the wrapper.
             NationalInstruments.LabVIEW.Interop.VIAssemblyException ex;
             List<int> dotNetCookiesList = new List<int>(); // Container list used for storing temperory variables generated while marshalling.
@@ -63,6 +66,8 @@ namespace InteropAssembly
             if (err != 0)
             {
                 ex = new NationalInstruments.LabVIEW.Interop.VIAssemblyException(NationalInstruments.LabVIEW.Interop.Exceptionstrings.FailedinCopyDefForLVDLL); // Generic Exception - Check if code fragments are maintained and regenerated after changing the signature of the VI.
+                NationalInstruments.LabVIEW.Interop.LVRuntime.ReleaseEntryPointDataSpaceFunc(0, LvClient.LVClient, dsPtr); // Release the data space and its pointer before throwing, as on success.
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(dsPtr);
                 throw ex;
             }
             
