@@ -56,7 +56,6 @@ namespace InteropAssembly
                 LvClient.LVRuntimeInst.throwMissingDependencyException();
             }
             string vReturn; //Return variable for the wrapper.
-            NationalInstruments.LabVIEW.Interop.VIAssemblyException ex;
             List<int> dotNetCookiesList = new List<int>(); // Container list used for storing temperory variables generated while marshalling.
             
              // Parameter with terminal:IN
@@ -65,10 +64,9 @@ namespace InteropAssembly
             err = NationalInstruments.LabVIEW.Interop.LVRuntime.CallVIFromDllFunc(0, LvClient.LVClient, dsPtr); // Call the VI with parameters pertaining to datspace pointer, Entry point number(0).
             if (err != 0)
             {
-                ex = new NationalInstruments.LabVIEW.Interop.VIAssemblyException(NationalInstruments.LabVIEW.Interop.Exceptionstrings.FailedinCopyDefForLVDLL); // Generic Exception - Check if code fragments are maintained and regenerated after changing the signature of the VI.
                 NationalInstruments.LabVIEW.Interop.LVRuntime.ReleaseEntryPointDataSpaceFunc(0, LvClient.LVClient, dsPtr); // Release the data space and its pointer before throwing, as on success.
                 System.Runtime.InteropServices.Marshal.FreeHGlobal(dsPtr);
-                throw ex;
+                throw new NationalInstruments.LabVIEW.Interop.VIAssemblyException(NationalInstruments.LabVIEW.Interop.Exceptionstrings.FailedinCopyDefForLVDLL); // Generic Exception - Check if code fragments are maintained and regenerated after changing the signature of the VI.
             }
             
              // Parameter with terminal: OUT.
