@@ -32,7 +32,7 @@ namespace InteropAssembly
             LVClient = LVRuntimeInst.LVClientPtr;
         }
         internal static System.Resources.ResourceManager StringResource = new System.Resources.ResourceManager("NationalInstruments.LabVIEW.Interop.Exceptionstrings", typeof(NationalInstruments.LabVIEW.Interop.Exceptionstrings).Assembly); // Resource file which contains the generated code fragment strings for this particular wrapper class.
-    };
+    }
 
     internal sealed class ArrayMarshalMethods
     {
